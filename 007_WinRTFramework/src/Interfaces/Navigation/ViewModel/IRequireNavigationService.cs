@@ -1,0 +1,10 @@
+namespace WinRTFramework.Interfaces.Navigation.ViewModel
+{
+	/// <summary>
+	/// Both containers inject this service.
+	/// </summary>
+	public interface IRequireNavigationService
+	{
+		INavigationService NavigationService { set; }
+	}
+}
