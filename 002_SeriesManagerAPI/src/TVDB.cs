@@ -1,5 +1,4 @@
 using SeriesManager.Configuration;
-using SeriesManager.Control;
 using SeriesManager.Enum;
 using SeriesManager.Extension;
 using SeriesManager.Model;
@@ -276,8 +275,8 @@ namespace SeriesManager.API
             if (seriesModel == null)
             {
                 seriesModel = new SeriesModel(id);
-                this.configuration.Load(seriesModel);
-                this.configuration.Activate(seriesModel);
+                this.configuration.Load(new[] { seriesModel });
+                this.configuration.Activate(new[] { seriesModel });
             }
             XElement actorsXML = doc.Element("Data").Element("Actors");
             if (actorsXML != null)

@@ -1,4 +1,8 @@
 using SeriesManager.Enum;
+using System.IO;
+using System.Net.Http;
+using System.Threading.Tasks;
+using Windows.Storage;
 
 namespace SeriesManager.Model.Banner
 {
@@ -7,6 +11,8 @@ namespace SeriesManager.Model.Banner
 	/// </summary>
 	public class BannerBaseModel : BindableBase
 	{
+		private const string API_BANNER = @"http://thetvdb.com/banners/";
+
 		public BannerBaseModel(int seriesID, string remotePath = null)
 		{
 			SeriesID = seriesID;
@@ -54,6 +60,32 @@ namespace SeriesManager.Model.Banner
 		{
 			get { return ratingCount; }
 			set { SetProperty(ref ratingCount, value); }
+		}
+
+		private string source;
+		/// <summary>
+		/// Where the view finds the image: the local copy once downloaded, else TVDB's address.
+		/// </summary>
+		public string Source
+		{
+			get { return source ?? API_BANNER + RemotePath; }
+			private set { SetProperty(ref source, value); }
+		}
+
+		/// <summary>
+		/// Fetches the image from TVDB's banner address into the series' folder in the local
+		/// folder, unless it is there already, and points <see cref="Source"/> at the local copy.
+		/// </summary>
+		public async Task DownloadImage()
+		{
+			string path = Path.Combine(ApplicationData.Current.LocalFolder.Path, SeriesID.ToString(), RemotePath);
+			if (!File.Exists(path))
+			{
+				byte[] image = await new HttpClient().GetByteArrayAsync(API_BANNER + RemotePath);
+				Directory.CreateDirectory(Path.GetDirectoryName(path));
+				await File.WriteAllBytesAsync(path, image);
+			}
+			Source = path;
 		}
 	}
 }
