@@ -11,5 +11,13 @@ namespace WinRTFramework.Common
             : this(execute, () => true)
         {
         }
+
+        /// <summary>
+        /// Parameterless action and predicate; the command's parameter is ignored.
+        /// </summary>
+        public DelegateCommand(Action execute, Func<bool> canExecute)
+            : base(parameter => execute(), parameter => canExecute())
+        {
+        }
     }
 }

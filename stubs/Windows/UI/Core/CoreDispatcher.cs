@@ -1,0 +1,84 @@
+// Stand-in for the Windows Runtime (Windows.UI.Core): the app's one UI thread. Work queued on it
+// runs in order, and awaits on it come back to it, as its SynchronizationContext posts there.
+using System;
+using System.Collections.Concurrent;
+using System.Threading;
+using System.Threading.Tasks;
+
+namespace Windows.UI.Core
+{
+    public delegate void DispatchedHandler();
+
+    public enum CoreDispatcherPriority
+    {
+        Idle = -2,
+        Low = -1,
+        Normal = 0,
+        High = 1
+    }
+
+    public sealed class CoreDispatcher
+    {
+        /// <summary>
+        /// The dispatcher of the app's window; every element has it.
+        /// </summary>
+        internal static readonly CoreDispatcher Main = new CoreDispatcher();
+
+        private readonly BlockingCollection<Action> queue = new BlockingCollection<Action>();
+        private readonly Thread thread;
+
+        private CoreDispatcher()
+        {
+            thread = new Thread(() =>
+            {
+                SynchronizationContext.SetSynchronizationContext(new DispatcherContext(queue));
+                foreach (Action work in queue.GetConsumingEnumerable())
+                    work();
+            });
+            thread.IsBackground = true;
+            thread.Start();
+        }
+
+        public bool HasThreadAccess
+        {
+            get { return Thread.CurrentThread == thread; }
+        }
+
+        /// <summary>
+        /// Queues <paramref name="agileCallback"/> on the UI thread; the task ends when it has run.
+        /// Every priority runs in the order queued.
+        /// </summary>
+        public Task RunAsync(CoreDispatcherPriority priority, DispatchedHandler agileCallback)
+        {
+            var done = new TaskCompletionSource<object>();
+            queue.Add(() =>
+            {
+                try
+                {
+                    agileCallback();
+                    done.SetResult(null);
+                }
+                catch (Exception e)
+                {
+                    done.SetException(e);
+                }
+            });
+            return done.Task;
+        }
+
+        private sealed class DispatcherContext : SynchronizationContext
+        {
+            private readonly BlockingCollection<Action> queue;
+
+            public DispatcherContext(BlockingCollection<Action> queue)
+            {
+                this.queue = queue;
+            }
+
+            public override void Post(SendOrPostCallback d, object state)
+            {
+                queue.Add(() => d(state));
+            }
+        }
+    }
+}
