@@ -4,7 +4,6 @@ using Windows.UI.Core;
 using System.Windows.Input;
 using WinRTFramework.Interfaces.Navigation.ViewModel;
 using WinRTFramework.Interfaces.Navigation;
-using Windows.UI.Input;
 using Windows.System;
 using Windows.UI.Xaml.Controls;
 

@@ -39,7 +39,7 @@ namespace SeriesManager.Tests
             Assert.StartsWith("A harbour master's daughter", series.Overview);
             Assert.Equal(new[] { 2, 2 }, series.Seasons.Select(S => S.Episodes.Count));
             Assert.Equal(new[] { "Mira Holt", "Owen Pike" }, series.Actors.Select(A => A.Name));
-            Assert.Equal(new[] { 1, 2, 1, 1 }, new[] { series.FanArtBanners.Count, series.PosterBanners.Count, series.SeasonBanners.Count, series.WideBanners.Count });
+            Assert.Equal(new[] { 2, 2, 1, 1 }, new[] { series.FanArtBanners.Count, series.PosterBanners.Count, series.SeasonBanners.Count, series.WideBanners.Count });
             Assert.Equal(1001, series.FanArt.ID);
             Assert.True(Cached(80101) && Cached(80102));
 

@@ -2,7 +2,7 @@ using System;
 using Windows.ApplicationModel;
 using Windows.ApplicationModel.Activation;
 using Windows.UI.Xaml;
-using Windows.UI.Xaml.Media;
+using Windows.ApplicationModel.Resources;
 using Windows.UI.Xaml.Navigation;
 using WinRTFramework;
 using WinRTFramework.Common;
@@ -61,7 +61,7 @@ namespace SeriesManager.GUI
         private void OnResuming(object sender, object e)
         {
             if (AfterResume != null)
-                AfterResume.Invoke(this, ResumePreviousAppState.Yes);
+                AfterResume.Invoke(this, ResumePreviousAppState.Suspended);
         }
 
         protected override async void OnLaunched(LaunchActivatedEventArgs args)
@@ -83,9 +83,10 @@ namespace SeriesManager.GUI
 
                 frame = new FrameView();
 
-                _winRtContainer = new WinRTContainer(
+                _winRtContainer = WinRTContainer.CreateFrom(
                     this,
                     frame.Navi,
+                    new ResourceLoader(),
                     new IoCAdapter(),
                     new ViewViewModelMapper(new IoCAdapter())
                     );
@@ -141,7 +142,7 @@ namespace SeriesManager.GUI
             {
                 // Invoked without a null check, so a subscriber must already exist whenever the
                 // previous state is Terminated.
-                AfterResume.Invoke(this, ResumePreviousAppState.OnStart);
+                AfterResume.Invoke(this, ResumePreviousAppState.Terminated);
             }
         }
     }

@@ -26,12 +26,13 @@ namespace Windows.UI.Core
 
         private readonly BlockingCollection<Action> queue = new BlockingCollection<Action>();
         private readonly Thread thread;
+        private int running;
 
         private CoreDispatcher()
         {
             thread = new Thread(() =>
             {
-                SynchronizationContext.SetSynchronizationContext(new DispatcherContext(queue));
+                SynchronizationContext.SetSynchronizationContext(new DispatcherContext(this));
                 foreach (Action work in queue.GetConsumingEnumerable())
                     work();
             });
@@ -66,18 +67,38 @@ namespace Windows.UI.Core
             return done.Task;
         }
 
+        /// <summary>
+        /// Waits until the async void methods started on the UI thread, such as an app's
+        /// OnLaunched, have ended.
+        /// </summary>
+        internal void WaitUntilIdle()
+        {
+            while (Volatile.Read(ref running) > 0)
+                Thread.Sleep(10);
+        }
+
         private sealed class DispatcherContext : SynchronizationContext
         {
-            private readonly BlockingCollection<Action> queue;
+            private readonly CoreDispatcher dispatcher;
 
-            public DispatcherContext(BlockingCollection<Action> queue)
+            public DispatcherContext(CoreDispatcher dispatcher)
             {
-                this.queue = queue;
+                this.dispatcher = dispatcher;
             }
 
             public override void Post(SendOrPostCallback d, object state)
             {
-                queue.Add(() => d(state));
+                dispatcher.queue.Add(() => d(state));
+            }
+
+            public override void OperationStarted()
+            {
+                Interlocked.Increment(ref dispatcher.running);
+            }
+
+            public override void OperationCompleted()
+            {
+                Interlocked.Decrement(ref dispatcher.running);
             }
         }
     }

@@ -37,8 +37,9 @@ namespace Windows.UI.Xaml
 
         /// <summary>
         /// Runs the app: creates it through <paramref name="callback"/> in a new window and
-        /// launches it with the first command-line argument, as a secondary tile passes it. The
-        /// previous state is Terminated when the last run ended suspended.
+        /// launches it with the first command-line argument, as a secondary tile passes it, and
+        /// waits until the launch has ended. The previous state is Terminated when the last run
+        /// ended suspended.
         /// </summary>
         public static void Start(ApplicationInitializationCallback callback)
         {
@@ -52,6 +53,7 @@ namespace Windows.UI.Xaml
                 callback(new ApplicationInitializationCallbackParams());
                 Current.OnLaunched(new LaunchActivatedEventArgs(args.Length > 1 ? args[1] : "", state));
             });
+            CoreDispatcher.Main.WaitUntilIdle();
 
             string line;
             while ((line = Console.ReadLine()) != null)

@@ -27,8 +27,8 @@ namespace Windows.UI.Xaml
         internal static void Print(string where, object element, object parameter = null)
         {
             object viewModel = element is FrameworkElement ? ((FrameworkElement)element).DataContext : null;
-            Console.WriteLine("{0}: {1} {2} {3}", where, element == null ? null : element.GetType().Name,
-                viewModel == null ? null : viewModel.GetType().Name, parameter);
+            Console.WriteLine(string.Join(" ", where + ":", element == null ? null : element.GetType().Name,
+                viewModel == null ? null : viewModel.GetType().Name, parameter).TrimEnd());
         }
     }
 

@@ -1,0 +1,11 @@
+using Windows.UI.Xaml.Controls;
+
+namespace SeriesManager.View
+{
+    /// <summary>
+    /// One fan art of the current series.
+    /// </summary>
+    public sealed class MediaDetailView : Page
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using Windows.UI.Xaml.Controls;
+
+namespace SeriesManager.View
+{
+    /// <summary>
+    /// The settings flyout's content.
+    /// </summary>
+    public sealed class SettingsView : Page
+    {
+    }
+}
