@@ -28,6 +28,7 @@ namespace SeriesManager.Tests
         public static readonly AppSession Instance = new AppSession();
 
         private readonly BlockingCollection<string> input = new BlockingCollection<string>();
+        private readonly ManualResetEventSlim launched = new ManualResetEventSlim();
 
         private AppSession()
         {
@@ -38,7 +39,7 @@ namespace SeriesManager.Tests
             Console.SetOut(output);
             Console.SetIn(this);
             new Thread(() => Application.Start(p => new App())) { IsBackground = true }.Start();
-            Until(() => Window.Current.Content is FrameView && ((FrameView)Window.Current.Content).Navi.Content is SubscriptionView);
+            Assert.True(launched.Wait(10000));
             Console.SetOut(console);
             Printed = output.ToString().Split('\n', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries);
             Cached = Directory.GetDirectories(Path.Combine(Folder, "Local")).Select(Path.GetFileName).ToList();
@@ -78,8 +79,12 @@ namespace SeriesManager.Tests
             get { return ((Page)((FrameView)Window.Current.Content).Navi.Content).DataContext; }
         }
 
+        /// <summary>
+        /// The host reads its input once the launch has ended.
+        /// </summary>
         public override string ReadLine()
         {
+            launched.Set();
             string line;
             return input.TryTake(out line, -1) ? line : null;
         }

@@ -175,8 +175,8 @@ namespace SeriesManager.Tests
             WinRTContainer container = Create(true);
             container.Extensions.SearchActivationViewModelTypeSelector = this;
             container.HandleSearchActivation("en", "harbour");
-            SearchPane.GetForCurrentView().RequestSuggestions("fo", "en");
-            SearchPane.GetForCurrentView().SubmitQuery("fog", "en");
+            SearchPane.GetForCurrentView().RequestSuggestions("fo");
+            SearchPane.GetForCurrentView().SubmitQuery("fog");
             container.SharingService.ShowShareUI();
 
             Assert.IsType<DetailViewModel>(OnShow);

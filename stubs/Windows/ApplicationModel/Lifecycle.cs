@@ -6,7 +6,7 @@ namespace Windows.ApplicationModel
 {
     public sealed class SuspendingEventArgs
     {
-        public SuspendingEventArgs()
+        internal SuspendingEventArgs()
         {
             SuspendingOperation = new SuspendingOperation();
         }
@@ -54,7 +54,7 @@ namespace Windows.ApplicationModel.Activation
 
     public sealed class LaunchActivatedEventArgs
     {
-        public LaunchActivatedEventArgs(string arguments, ApplicationExecutionState previousExecutionState)
+        internal LaunchActivatedEventArgs(string arguments, ApplicationExecutionState previousExecutionState)
         {
             Arguments = arguments;
             PreviousExecutionState = previousExecutionState;

@@ -28,34 +28,30 @@ namespace Windows.ApplicationModel.Search
         /// <summary>
         /// The user's side: submits a query in the search pane.
         /// </summary>
-        public void SubmitQuery(string queryText, string language)
+        public void SubmitQuery(string queryText)
         {
             if (QuerySubmitted != null)
-                QuerySubmitted(this, new SearchPaneQuerySubmittedEventArgs { QueryText = queryText, Language = language });
+                QuerySubmitted(this, new SearchPaneQuerySubmittedEventArgs { QueryText = queryText });
         }
 
         /// <summary>
         /// The user's side: types into the search pane, which asks for suggestions.
         /// </summary>
-        public void RequestSuggestions(string queryText, string language)
+        public void RequestSuggestions(string queryText)
         {
             if (SuggestionsRequested != null)
-                SuggestionsRequested(this, new SearchPaneSuggestionsRequestedEventArgs { QueryText = queryText, Language = language });
+                SuggestionsRequested(this, new SearchPaneSuggestionsRequestedEventArgs { QueryText = queryText });
         }
     }
 
     public sealed class SearchPaneQuerySubmittedEventArgs
     {
         public string QueryText { get; internal set; }
-
-        public string Language { get; internal set; }
     }
 
     public sealed class SearchPaneSuggestionsRequestedEventArgs
     {
         public string QueryText { get; internal set; }
-
-        public string Language { get; internal set; }
     }
 }
 
@@ -84,7 +80,7 @@ namespace Windows.ApplicationModel.DataTransfer
 
     public sealed class DataRequestedEventArgs
     {
-        public DataRequestedEventArgs()
+        internal DataRequestedEventArgs()
         {
             Request = new DataRequest();
         }
@@ -143,7 +139,7 @@ namespace Windows.UI.ApplicationSettings
 
     public sealed class SettingsPaneCommandsRequestedEventArgs
     {
-        public SettingsPaneCommandsRequestedEventArgs()
+        internal SettingsPaneCommandsRequestedEventArgs()
         {
             Request = new SettingsPaneCommandsRequest();
         }
@@ -153,7 +149,7 @@ namespace Windows.UI.ApplicationSettings
 
     public sealed class SettingsPaneCommandsRequest
     {
-        public SettingsPaneCommandsRequest()
+        internal SettingsPaneCommandsRequest()
         {
             ApplicationCommands = new List<SettingsCommand>();
         }

@@ -10,10 +10,6 @@ namespace Windows.Storage
 {
     public interface IStorageItem
     {
-        string Name { get; }
-
-        string Path { get; }
-
         Task DeleteAsync(StorageDeleteOption option);
     }
 
@@ -86,11 +82,6 @@ namespace Windows.Storage
         internal StorageFile(string path)
         {
             Path = path;
-        }
-
-        public string Name
-        {
-            get { return IOPath.GetFileName(Path); }
         }
 
         public string Path { get; private set; }

@@ -11,10 +11,7 @@ namespace Windows.UI.Core
 
     public enum CoreDispatcherPriority
     {
-        Idle = -2,
-        Low = -1,
-        Normal = 0,
-        High = 1
+        Normal = 0
     }
 
     public sealed class CoreDispatcher
@@ -47,7 +44,6 @@ namespace Windows.UI.Core
 
         /// <summary>
         /// Queues <paramref name="agileCallback"/> on the UI thread; the task ends when it has run.
-        /// Every priority runs in the order queued.
         /// </summary>
         public Task RunAsync(CoreDispatcherPriority priority, DispatchedHandler agileCallback)
         {

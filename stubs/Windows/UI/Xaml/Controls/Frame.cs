@@ -15,12 +15,12 @@ namespace Windows.UI.Xaml.Controls
 
     public class Frame : FrameworkElement
     {
+        private readonly List<PageStackEntry> forwardStack = new List<PageStackEntry>();
         private PageStackEntry current;
 
         public Frame()
         {
             BackStack = new List<PageStackEntry>();
-            ForwardStack = new List<PageStackEntry>();
         }
 
         public event NavigatingCancelEventHandler Navigating;
@@ -34,8 +34,6 @@ namespace Windows.UI.Xaml.Controls
 
         public IList<PageStackEntry> BackStack { get; private set; }
 
-        public IList<PageStackEntry> ForwardStack { get; private set; }
-
         public int BackStackDepth
         {
             get { return BackStack.Count; }
@@ -48,7 +46,7 @@ namespace Windows.UI.Xaml.Controls
 
         public bool CanGoForward
         {
-            get { return ForwardStack.Count > 0; }
+            get { return forwardStack.Count > 0; }
         }
 
         /// <summary>
@@ -56,19 +54,19 @@ namespace Windows.UI.Xaml.Controls
         /// </summary>
         public bool Navigate(Type sourcePageType, object parameter)
         {
-            Go(new PageStackEntry(sourcePageType, parameter, null), null, BackStack);
-            ForwardStack.Clear();
+            Go(new PageStackEntry(sourcePageType, parameter), null, BackStack);
+            forwardStack.Clear();
             return true;
         }
 
         public void GoBack()
         {
-            Go(BackStack.Last(), BackStack, ForwardStack);
+            Go(BackStack.Last(), BackStack, forwardStack);
         }
 
         public void GoForward()
         {
-            Go(ForwardStack.Last(), ForwardStack, BackStack);
+            Go(forwardStack.Last(), forwardStack, BackStack);
         }
 
         /// <summary>
@@ -77,7 +75,7 @@ namespace Windows.UI.Xaml.Controls
         /// </summary>
         public string GetNavigationState()
         {
-            var entries = BackStack.Concat(new[] { current }).Concat(ForwardStack.Reverse()).Where(E => E != null);
+            var entries = BackStack.Concat(new[] { current }).Concat(Enumerable.Reverse(forwardStack)).Where(E => E != null);
             return JsonSerializer.Serialize(new object[] { BackStackDepth, entries.Select(E => new[] { E.SourcePageType.AssemblyQualifiedName, E.Parameter }) });
         }
 
@@ -149,7 +147,7 @@ namespace Windows.UI.Xaml.Navigation
 
     public sealed class PageStackEntry
     {
-        public PageStackEntry(Type sourcePageType, object navigationParameter, object navigationTransitionInfo)
+        internal PageStackEntry(Type sourcePageType, object navigationParameter)
         {
             SourcePageType = sourcePageType;
             Parameter = navigationParameter;
