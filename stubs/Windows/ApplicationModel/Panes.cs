@@ -100,10 +100,6 @@ namespace Windows.UI.Popups
     public interface IUICommand
     {
         object Id { get; }
-
-        string Label { get; }
-
-        UICommandInvokedHandler Invoked { get; }
     }
 }
 
