@@ -223,6 +223,8 @@ namespace SeriesManager.API
                     continue;
 
                 var series = new SeriesModel(Int32.Parse(sub.Key)) { Language = language };
+                this.configuration.Load(new[] { series });
+                this.configuration.Activate(new[] { series });
 
 
                 await Update(series);

@@ -75,9 +75,12 @@ namespace SeriesManager.Tests
         {
             await api.Update(new SeriesModel(80101) { Language = Languages.German });
             Subscribe(80102);
+            ApplicationData.Current.RoamingSettings.Containers["80102"].Values["802012"] = true;
 
             SeriesModel subscribed = Assert.Single(await api.Load(Languages.English));
             Assert.Equal("Lighthouse Keepers", subscribed.Name);
+            Assert.True(subscribed.Subscription);
+            Assert.Equal(802012, Assert.Single(subscribed.Watched).ID);
             Assert.True(Cached(80102));
             Assert.Contains(await api.Load(Languages.German), S => S.Name == "Hafenlichter");
         }
