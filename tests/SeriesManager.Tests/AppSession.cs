@@ -19,9 +19,9 @@ using Xunit;
 namespace SeriesManager.Tests
 {
     /// <summary>
-    /// The app, started once by the host on a folder where Harbour Lights (80101) is cached and
-    /// subscribed with episode 801011 watched, and Lighthouse Keepers (80102) only cached. Its
-    /// standard input is <see cref="Send"/>.
+    /// The app, started once by the host on a folder where Harbour Lights (80101) is subscribed
+    /// with episode 801011 watched in the roaming settings but not cached, and Lighthouse Keepers
+    /// (80102) only cached. Its standard input is <see cref="Send"/>.
     /// </summary>
     internal sealed class AppSession : TextReader
     {
@@ -95,14 +95,13 @@ namespace SeriesManager.Tests
         }
 
         /// <summary>
-        /// A new folder with 80101 cached in English and subscribed, and with 80102 cached too
-        /// when <paramref name="both"/>; the app's language is English.
+        /// A new folder with 80101 subscribed in the roaming settings but not cached, and with 80102
+        /// cached when <paramref name="both"/>; the app's language is English.
         /// </summary>
         public static string Prepared(bool both)
         {
             TvdbService.Start();
             string folder = AppDataFolder.Fresh();
-            new TVDB().Update(new SeriesModel(80101)).Wait();
             if (both)
                 new TVDB().Update(new SeriesModel(80102)).Wait();
             ApplicationData.Current.RoamingSettings.CreateContainer("80101", ApplicationDataCreateDisposition.Always).Values["801011"] = true;
