@@ -61,10 +61,9 @@ namespace SeriesManager.Configuration
                     foreach (EpisodeModel episode in season.Episodes)
                     {
                         SetEpisodeState(episode);
+                        episode.PropertyChanged += episode_PropertyChanged;
                     }
 
-                    // Only the new season's episode collection is followed here; its existing
-                    // episodes get no PropertyChanged handler in this method.
                     season.Episodes.CollectionChanged += Episodes_CollectionChanged;
                 }
             }

@@ -87,6 +87,8 @@ namespace SeriesManager.Tests
             Assert.Equal(WatchState.Unwatched, unwatched.State);
             Assert.Equal(WatchState.Watched, watched.State);
             Assert.Equal(WatchState.Watched, late.State);
+            unwatched.State = WatchState.Watched;
+            Assert.Equal(true, Stored["700"]);
 
             configuration.Deactivate(new[] { series });
             late.State = WatchState.Unwatched;
