@@ -15,8 +15,10 @@ namespace SeriesManager.Model
             // rules rather than character codes.
             if (x.Name != null && y.Name != null)
                 return x.Name.CompareTo(y.Name);
+            else if (x.Name != null)
+                return -1;
             else
-                return 1;
+                return y.Name != null ? 1 : 0;
         }
     }
 }
