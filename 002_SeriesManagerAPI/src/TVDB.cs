@@ -60,7 +60,10 @@ namespace SeriesManager.API
                 }
                 catch(Exception)
                 {
-                    return null;
+                    // Only the series file is needed; an actors or banners file that is missing
+                    // or broken is left out.
+                    if (document == null)
+                        return null;
                 }
                     
             }
@@ -89,7 +92,7 @@ namespace SeriesManager.API
 
                 try
                 {
-                    System.Net.Http.HttpClient httpClient = new HttpClient();
+                    using System.Net.Http.HttpClient httpClient = new HttpClient();
                     HttpResponseMessage resp = await httpClient.GetAsync(url);
                     resp.EnsureSuccessStatusCode();
 
@@ -131,7 +134,8 @@ namespace SeriesManager.API
                 
             }
             var doc = await FolderToXML(folder, series.Language);
-            XMLToSeries(doc, series);
+            if (doc != null)
+                XMLToSeries(doc, series);
 
 
         }
@@ -152,8 +156,8 @@ namespace SeriesManager.API
 
                 try
                 {
-                    HttpClient httpClient = new HttpClient();
-                    HttpResponseMessage resp = await httpClient.GetAsync(url);
+                    using HttpClient httpClient = new HttpClient();
+                    using HttpResponseMessage resp = await httpClient.GetAsync(url);
                     resp.EnsureSuccessStatusCode();
 
                     string xmlResponse = await resp.Content.ReadAsStringAsync();
@@ -489,7 +493,7 @@ namespace SeriesManager.API
 
                     double rating;
 
-                    if (Double.TryParse(bannerXML.Element("Rating").Value, out rating))
+                    if (Double.TryParse(bannerXML.Element("Rating").Value, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out rating))
                     {
                         banner.Rating = rating;
                     }

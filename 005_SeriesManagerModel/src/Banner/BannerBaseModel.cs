@@ -81,7 +81,8 @@ namespace SeriesManager.Model.Banner
 			string path = Path.Combine(ApplicationData.Current.LocalFolder.Path, SeriesID.ToString(), RemotePath);
 			if (!File.Exists(path))
 			{
-				byte[] image = await new HttpClient().GetByteArrayAsync(API_BANNER + RemotePath);
+				using HttpClient httpClient = new HttpClient();
+				byte[] image = await httpClient.GetByteArrayAsync(API_BANNER + RemotePath);
 				Directory.CreateDirectory(Path.GetDirectoryName(path));
 				await File.WriteAllBytesAsync(path, image);
 			}
