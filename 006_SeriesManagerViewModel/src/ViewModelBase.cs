@@ -58,7 +58,12 @@ namespace SeriesManager.ViewModel {
         }
 
 
+        /// <summary>
+        /// A page left is not shown again (each navigation gets a new view model), so it stops
+        /// following AppX here.
+        /// </summary>
         public virtual void OnNavigatedFrom() {
+            AppX.Instance.PropertyChanged -= Instance_PropertyChanged;
         }
 
         public virtual void OnNavigatedTo(object navigationParameter) {
