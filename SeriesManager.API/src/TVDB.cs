@@ -29,7 +29,7 @@ namespace SeriesManager.API
 
         #endregion
 
-        #region Fileds
+        #region Fields
 
         private readonly IConfigurationData configuration = new RoamingConfigurationData();
 
@@ -152,22 +152,22 @@ namespace SeriesManager.API
             if (!String.IsNullOrWhiteSpace(searchQuery))
             {
                 string lang = language.ToShort();
-                string url = @"http://thetvdb.com/api/GetSeries.php?seriesname=" + Uri.EscapeDataString(searchQuery) + "&language=" + lang;
+                string url = API_SERIES + "GetSeries.php?seriesname=" + Uri.EscapeDataString(searchQuery) + "&language=" + lang;
 
+                string xmlResponse;
                 try
                 {
                     using HttpClient httpClient = new HttpClient();
                     using HttpResponseMessage resp = await httpClient.GetAsync(url);
                     resp.EnsureSuccessStatusCode();
 
-                    string xmlResponse = await resp.Content.ReadAsStringAsync();
-                    url = xmlResponse;
+                    xmlResponse = await resp.Content.ReadAsStringAsync();
                 }
                 catch (Exception) { return seriesList; }
 
 
 
-                XDocument doc = XDocument.Parse(url);
+                XDocument doc = XDocument.Parse(xmlResponse);
                 XElement data = doc.Element("Data");
                 IEnumerable<XElement> seriesXMLList = data.Elements("Series");
 
@@ -404,14 +404,14 @@ namespace SeriesManager.API
 
                     (banner as FanArtBannerModel).ThumbnailRemotePath = bannerXML.Element("ThumbnailPath").Value;
                     
-                    string dimensons = bannerXML.Element("BannerType2").Value;
+                    string dimensions = bannerXML.Element("BannerType2").Value;
 
-                    var xIndex = dimensons.IndexOf('x');
+                    var xIndex = dimensions.IndexOf('x');
 
                     if (xIndex > 0)
                     {
-                        (banner as FanArtBannerModel).Width = int.Parse(dimensons.Substring(0, xIndex));
-                        (banner as FanArtBannerModel).Height = int.Parse(dimensons.Substring(xIndex + 1));
+                        (banner as FanArtBannerModel).Width = int.Parse(dimensions.Substring(0, xIndex));
+                        (banner as FanArtBannerModel).Height = int.Parse(dimensions.Substring(xIndex + 1));
                     }
 
                 }
@@ -429,14 +429,14 @@ namespace SeriesManager.API
 
 
 
-                    string dimensons = bannerXML.Element("BannerType2").Value;
+                    string dimensions = bannerXML.Element("BannerType2").Value;
 
-                    var xIndex = dimensons.IndexOf('x');
+                    var xIndex = dimensions.IndexOf('x');
 
                     if (xIndex > 0)
                     {
-                        (banner as PosterBannerModel).Width = int.Parse(dimensons.Substring(0, xIndex));
-                        (banner as PosterBannerModel).Height = int.Parse(dimensons.Substring(xIndex + 1));
+                        (banner as PosterBannerModel).Width = int.Parse(dimensions.Substring(0, xIndex));
+                        (banner as PosterBannerModel).Height = int.Parse(dimensions.Substring(xIndex + 1));
                     }
 
                 }
@@ -455,10 +455,10 @@ namespace SeriesManager.API
 
 
                     (banner as SeasonBannerModel).Number = int.Parse(bannerXML.Element("Season").Value);
-                    SeasonBannerModel.SeasonSize sizes;
-                    if (System.Enum.TryParse(bannerXML.Element("BannerType2").Value, out sizes))
+                    SeasonBannerModel.SeasonSize size;
+                    if (System.Enum.TryParse(bannerXML.Element("BannerType2").Value, out size))
                     {
-                        (banner as SeasonBannerModel).Size = sizes;
+                        (banner as SeasonBannerModel).Size = size;
                     }
 
 
@@ -648,7 +648,7 @@ namespace SeriesManager.API
                 }
 
 
-                SeasonBannerModel bannerBase = seriesModel.SeasonBanners.FirstOrDefault((B) => (B as SeasonBannerModel).Number == seasonNumber);
+                SeasonBannerModel seasonBanner = seriesModel.SeasonBanners.FirstOrDefault((B) => B.Number == seasonNumber);
 
 
                 SeasonModel season = seriesModel.Seasons.FirstOrDefault((S) => (S.ID == seasonID));
@@ -662,7 +662,7 @@ namespace SeriesManager.API
 
 
                 }
-                season.Banner = bannerBase;
+                season.Banner = seasonBanner;
 
 
                 EpisodeModel episode = season.Episodes.FirstOrDefault((E) => (E.ID == id));
